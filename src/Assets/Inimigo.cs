@@ -29,10 +29,11 @@ public class Inimigo : MonoBehaviour {
 			min=Vector3.Distance(transform.position,gos[0].transform.position);
 			for (int i = 0; i < gos.Length; i++) {
 				if(Vector3.Distance(transform.position,gos[i].transform.position)<min){
-					destino=gos[alvo].transform.position;
-					min=Vector3.Distance(transform.position,gos[0].transform.position);
+					alvo=i;
+					min=Vector3.Distance(transform.position,gos[i].transform.position);
 				}
 			}
+			destino=gos[alvo].transform.position;
 			if(min>10f){
 				destino=Vector3.zero;
 			}

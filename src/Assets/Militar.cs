@@ -43,6 +43,12 @@ public class Militar : Inventario {
 			}
 			
 			break;
+		case "Escudo":
+			if(!escudoAtivo){
+				escudoAtivo=true;
+				direcaoEscudo=GetComponent<Movimentacao>().direcaoPersonagem;
+			}
+			break;
 		}
 		
 		
@@ -69,6 +75,7 @@ public class Militar : Inventario {
 	private void Inventario(string s){
 		if(s=="Fuzil"){
 			display=fuzil;
+			escudoAtivo=false;
 		}else{
 			display=escudo;
 		}

@@ -7,6 +7,7 @@ public class SomEsporadico : MonoBehaviour {
 	void Update () {
 		if(Random.Range(0,4000)<10){
 			GetComponent<AudioSource>().clip=au[Random.Range(0,au.Length)];
+			GetComponent<AudioSource>().Play();
 		}
 	}
 }
