@@ -188,6 +188,10 @@ public class Jobs {
 		Run("wait 1","X");
 		Assert.Equal(2,militar.hp);
 		Assert.DoesNotContain("vodka",GUI.drawn);
+		System.IO.StringWriter log=new System.IO.StringWriter();
+		System.Console.SetOut(log);
+		Run("X");
+		Assert.DoesNotContain("Exception",log.ToString());
 		Put("Vodka",3.5f,-2);
 		Run("wait 1");
 		Assert.Null(Find("Vodka"));

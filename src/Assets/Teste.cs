@@ -37,7 +37,7 @@ public abstract class Inventario : MonoBehaviour{
 		}else if(Input.GetKeyDown(KeyCode.Z)){
 			atual=0;
 			Acao();
-		}else if(Input.GetKeyDown(KeyCode.X)){
+		}else if(Input.GetKeyDown(KeyCode.X) && pertences.Count>1){
 			atual=1;
 			Acao();
 		}
@@ -89,5 +89,7 @@ public abstract class Inventario : MonoBehaviour{
 
 	public void remove(string s){
 		pertences.Remove(s);
+		if(atual>=pertences.Count && atual>0)
+			atual--;
 	}
 }
