@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class Historia : MonoBehaviour {
-	public Text a;
+	public Text texto;
 	public int i;
 	public bool proximo;
 	private string total="The great nation of Brastovia is again in peril. One of our finest top secret laboratories just got shut down in order to contain a terrible outbreak.;"
@@ -15,8 +15,8 @@ public class Historia : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		a=GetComponent<Text>();
-		a.text="Hello World";
+		texto=GetComponent<Text>();
+		texto.text="Hello World";
 		InvokeRepeating("aumenta",1f,0.01f);
 
 	}
@@ -24,7 +24,7 @@ public class Historia : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(!proximo){
-			a.text=total.Substring(0,i);
+			texto.text=total.Substring(0,i);
 		}
 		if(total.Length==0){
 			Application.LoadLevel(1);
@@ -42,7 +42,7 @@ public class Historia : MonoBehaviour {
 	void OnGUI(){
 		if(proximo){
 			if(GUI.Button(new Rect(Screen.width-60,Screen.height-30,50,30),"Next")){
-				a.text=total.Substring(0,i);
+				texto.text=total.Substring(0,i);
 				total=total.Substring(i);
 				i=0;
 				InvokeRepeating("aumenta",1f,0.01f);

@@ -32,7 +32,7 @@ public class Movimentacao : MonoBehaviour {
 		}
 
 		Militar m=GetComponent<Militar>();
-		Direcao t=direcaoPersonagem;
+		Direcao anterior=direcaoPersonagem;
 		if(m==null || !m.escudoAtivo){
 			if(Input.GetKey(KeyCode.UpArrow)){
 				direcaoPersonagem=Direcao.CIMA;
@@ -46,7 +46,7 @@ public class Movimentacao : MonoBehaviour {
 		}else{
 			direcaoPersonagem=m.direcaoEscudo;
 		}
-		if(t!=direcaoPersonagem){
+		if(anterior!=direcaoPersonagem){
 			GetComponentInChildren<Animator>().SetInteger("direcao",(int)direcaoPersonagem);			
 		}
 	}
