@@ -25,8 +25,7 @@ public class Inimigo : MonoBehaviour {
 		if(furioso){
 			GameObject[] gos=GameObject.FindGameObjectsWithTag("jogador");
 			int alvo=0;
-			float min=5555f;
-			min=Vector3.Distance(transform.position,gos[0].transform.position);
+			float min=Vector3.Distance(transform.position,gos[0].transform.position);
 			for (int i = 0; i < gos.Length; i++) {
 				if(Vector3.Distance(transform.position,gos[i].transform.position)<min){
 					alvo=i;
@@ -69,7 +68,6 @@ public class Inimigo : MonoBehaviour {
 		direcao=d;
 		GetComponentInChildren<SpriteRenderer>().sprite=sprites[(int)d];
 		GetComponentInChildren<Animator>().SetInteger("direcao",(int)d);
-		return;
 	}
 	
 	void OnCollisionEnter(Collision c){

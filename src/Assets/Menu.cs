@@ -7,13 +7,7 @@ public class Menu : MonoBehaviour {
 		if(Input.GetKeyDown(KeyCode.Escape)){
 			pause=!pause;
 		}
-		int aux;
-		if(pause){
-			aux=0;
-		}else{
-			aux=1;
-		}
-		Time.timeScale=aux;
+		Time.timeScale=pause?0:1;
 	}
 
 	void OnGUI(){

@@ -30,8 +30,7 @@ public class Militar : Inventario {
 		case "Fuzil":
 			if(ultimoTiro+cooldown<Time.time){
 				ultimoTiro=Time.time;
-				Direcao d;
-				d=GameObject.Find("Militar").GetComponent<Movimentacao>().direcaoPersonagem;
+				Direcao d=GameObject.Find("Militar").GetComponent<Movimentacao>().direcaoPersonagem;
 				if(d==Direcao.DIREITA){
 					d=Direcao.ESQUERDA;
 				}else if(d==Direcao.ESQUERDA){

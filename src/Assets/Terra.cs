@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class Terra : MonoBehaviour {
 	void Hit(int n){
-		return;
 	}
 	
 	private void Pa(){
